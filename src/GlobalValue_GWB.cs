@@ -1,0 +1,6 @@
+/// <summary>
+/// The snake game's name for GlobalValue: the same switches, not a copy of them.
+/// </summary>
+public class GlobalValue_GWB : GlobalValue
+{
+}
