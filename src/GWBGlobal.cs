@@ -245,15 +245,16 @@ public class GWBGlobal : MonoBehaviour
 
             }
 
+            PlayerPrefs.SetInt("GWBFirstGame", 1);
+
 
 
             timer = 115;
 
             starttimer();
 
-            // Starts at 1, so StartingchildinSoloScene - 1 objects are placed up front. A value of
-            // 0 or 1 places none.
-            for (int i = 1; i < StartingchildinSoloScene; i++)
+            // Places StartingchildinSoloScene objects up front.
+            for (int i = 0; i < StartingchildinSoloScene; i++)
 
             {
 
@@ -283,8 +284,8 @@ public class GWBGlobal : MonoBehaviour
 
 
 
-            // Same off-by-one as the solo loop, with half the spread radius (40 instead of 80).
-            for (int i = 1; i < StartingchildinTeamScene; i++)
+            // Same as the solo loop, with half the spread radius (40 instead of 80).
+            for (int i = 0; i < StartingchildinTeamScene; i++)
 
             {
 
@@ -505,9 +506,9 @@ public class GWBGlobal : MonoBehaviour
 
                     {
 
-                        nine.transform.GetChild(0).GetComponent<Text>().text = "10: " + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).GetComponent<GWBNamePosition>().name + " (" + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString() + ")";
+                        ten.transform.GetChild(0).GetComponent<Text>().text = "10: " + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).transform.GetChild(0).GetComponent<GWBNamePosition>().name + " (" + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString() + ")";
 
-                        nine.transform.GetChild(1).GetComponent<Text>().text = "X" + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString();
+                        ten.transform.GetChild(1).GetComponent<Text>().text = "X" + OurPlayers[OurPlayers.Length - 10].transform.GetChild(0).transform.GetChild(0).GetComponent<HeadBehaviour>().MyTailSaved.ToString();
 
 
 
@@ -801,7 +802,7 @@ public class GWBGlobal : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetInt("GWBCurrentCharlock" + PlayerPrefs.GetInt("GWBCurrentChar", 1), 0) == 0 && PlayerPrefs.GetInt("GWBCurrentChar", 1) != 1)
+        if (PlayerPrefs.GetInt("CurrentCharlock" + PlayerPrefs.GetInt("GWBCurrentChar", 1), 0) == 0 && PlayerPrefs.GetInt("GWBCurrentChar", 1) != 1)
 
         {
 
@@ -858,7 +859,7 @@ public class GWBGlobal : MonoBehaviour
 
 
 
-        if (PlayerPrefs.GetInt("GWBCurrentCharlock" + PlayerPrefs.GetInt("GWBCurrentChar", 1), 0) == 0 && PlayerPrefs.GetInt("GWBCurrentChar", 1) != 1)
+        if (PlayerPrefs.GetInt("CurrentCharlock" + PlayerPrefs.GetInt("GWBCurrentChar", 1), 0) == 0 && PlayerPrefs.GetInt("GWBCurrentChar", 1) != 1)
 
         {
 
