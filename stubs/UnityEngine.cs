@@ -78,8 +78,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         Component AddComponent(Type type)
         {
             Component c = (Component)Activator.CreateInstance(type);
@@ -122,8 +120,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
 
         public Transform transform => gameObject.transform;
-
-        public string tag => gameObject.tag;
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
@@ -352,10 +348,8 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-            new Sprite { texture = texture, name = texture.name };
+        /// <summary>A sprite takes its texture's name; nothing is drawn.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) => new Sprite { name = texture.name };
     }
 
     public class SpriteRenderer : Renderer
