@@ -169,8 +169,6 @@ public static class Scenes
         ShopMenu inGame = runner.GetComponent<ShopMenu>();
         inGame.noMenu = true;
         inGame.skins = skins;
-        inGame.rewardVideo = video;
-        inGame.rewardVideo1 = video1;
         Dress(runner.transform, shop, inGame);
 
         itemAbsorb absorb = runner.GetComponent<itemAbsorb>();

@@ -450,7 +450,7 @@ public class ShopMenu : MonoBehaviour
 				PlayerMeshMenu.GetComponent<Renderer> ().material.mainTexture = skins [12];
 				kruk.SetActive (false);
 				cap.SetActive (false);
-				spectate.SetActive (true);
+				spectate.SetActive (false);
 				hair.SetActive (true);
 				hair.GetComponent<Renderer>().material.mainTexture = skins[12];
 				krukMenu.SetActive (false);
@@ -464,7 +464,7 @@ public class ShopMenu : MonoBehaviour
 				PlayerMeshMenu.GetComponent<Renderer> ().material.mainTexture = skins [13];
 				kruk.SetActive (false);
 				cap.SetActive (false);
-				spectate.SetActive (true);
+				spectate.SetActive (false);
 				hair.SetActive (false);
 				krukMenu.SetActive (false);
 				capMenu.SetActive (false);
@@ -476,7 +476,7 @@ public class ShopMenu : MonoBehaviour
 				PlayerMeshMenu.GetComponent<Renderer> ().material.mainTexture = skins [14];
 				kruk.SetActive (false);
 				cap.SetActive (false);
-				spectate.SetActive (true);
+				spectate.SetActive (false);
 				hair.SetActive (true);
 				hair.GetComponent<Renderer>().material.mainTexture = skins[14];
 				krukMenu.SetActive (false);
@@ -504,23 +504,26 @@ public class ShopMenu : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		// Only 1 and 0 change the reward buttons. Any other value leaves them as they were.
-		if (GlobalValue.VideoAppear == 1)
+		// Only 1 and 0 change the reward buttons. Any other value leaves them as they were. The
+		// in-game instance (noMenu) has no reward buttons.
+		if (!noMenu && GlobalValue.VideoAppear == 1)
 		{
 			rewardVideo.SetActive (true);
 			rewardVideo1.SetActive (true);
 		}
-		else if (GlobalValue.VideoAppear == 0)
+		else if (!noMenu && GlobalValue.VideoAppear == 0)
 		{
 			rewardVideo.SetActive (false);
 			rewardVideo1.SetActive (false);
 		}
 
 		// Back or Escape restores the stored skin on the models, so a browsed but unselected
-		// preview is discarded. Clearing doit makes the open shop redraw its labels too.
+		// preview is discarded. The open shop goes back to the stored slot, and clearing doit
+		// makes it redraw that slot and its labels too.
 		if (Input.GetKey (KeyCode.Escape))
 		{
 			Check();
+			numb = ProtectedPrefs.GetInt ("Player") - 1;
 			doit = false;
 		}
 

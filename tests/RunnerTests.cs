@@ -114,6 +114,10 @@ public class RunnerTests
         shop.isMenuOff();
         Assert.Equal("skin4", Skin("MenuModel"));
         Assert.Equal("skin4", Skin());
+
+        ProtectedPrefs.SetInt("Player", 13);
+        shop.isMenuOff();
+        Assert.True(Game.Active("Hair") && !Game.Active("Spectate"));
     }
 
     [Fact]
@@ -137,6 +141,8 @@ public class RunnerTests
         Engine.Hold(KeyCode.Escape);
         Engine.Frame();
         Assert.Equal("skin1", Skin());
+        Assert.Equal("已选择", Game.Text("SelectText"));
+        Assert.False(Game.Active("BuyButton"));
     }
 
     [Fact]
