@@ -691,8 +691,8 @@ public class itemAbsorb : MonoBehaviour
     /// Fills the shared popup with the icon and text for achievement id, shows it for 5 seconds,
     /// then hides it. Ids 1 to 24 each match one collectible tally (20 is the gold pack). Any other
     /// id blanks the text and sprite but still shows the window. When two popups start within 5
-    /// seconds, the later one overwrites the text and image, and the earlier coroutine hides the
-    /// window at its own 5-second mark.
+    /// seconds, the later one overwrites the text and image, and only the later coroutine hides the
+    /// window. Each popup's sprite is destroyed when its 5 seconds end.
     /// </summary>
     IEnumerator GetAchievement(int id)
     {
@@ -803,7 +803,12 @@ public class itemAbsorb : MonoBehaviour
         // previous popup's content.
         infoWindow.SetActive(true);
         AudiosManager.instance.PlayingSound("Push");
+        Sprite shown = infoImage.sprite;
         yield return new WaitForSeconds(5f);
-        infoWindow.SetActive(false);
+        if (infoImage.sprite == shown)
+        {
+            infoWindow.SetActive(false);
+        }
+        Destroy(shown);
     }
 }
