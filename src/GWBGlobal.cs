@@ -258,7 +258,7 @@ public class GWBGlobal : MonoBehaviour
 
             {
 
-                Instantiate(Childs, GetRandomPoint(80f), Quaternion.Euler(0, 0, 0));
+                Instantiate(Childs, GetRandomPoint(80f), Quaternion.identity);
 
             }
 
@@ -289,7 +289,7 @@ public class GWBGlobal : MonoBehaviour
 
             {
 
-                Instantiate(Childs, GetRandomPoint(40f), Quaternion.Euler(0, 0, 0));
+                Instantiate(Childs, GetRandomPoint(40f), Quaternion.identity);
 
             }
 
@@ -595,7 +595,7 @@ public class GWBGlobal : MonoBehaviour
 
         {
 
-            Instantiate(Childs, GetRandomPoint(40f), Quaternion.Euler(0, 0, 0));
+            Instantiate(Childs, GetRandomPoint(40f), Quaternion.identity);
 
         }
 
@@ -603,7 +603,7 @@ public class GWBGlobal : MonoBehaviour
 
         {
 
-            Instantiate(Childs, GetRandomPoint(40f), Quaternion.Euler(0, 0, 0));
+            Instantiate(Childs, GetRandomPoint(40f), Quaternion.identity);
 
         }
 

@@ -234,7 +234,7 @@ namespace UnityEngine
     /// <summary>Nothing in the stand-in turns, so a rotation holds no angles.</summary>
     public struct Quaternion
     {
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion();
+        public static Quaternion identity => new Quaternion();
     }
 
     public struct Rect
