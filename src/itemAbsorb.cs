@@ -64,12 +64,12 @@ public class itemAbsorb : MonoBehaviour
         cointimer = 0;
         // Only the values 1 and 0 change P1 and P2. Any other value leaves them as set in the
         // scene.
-        if (GlobalValue_paoku.VideoAppear == (1))
+        if (GlobalValue_paoku.VideoAppear == 1)
         {
             P1.SetActive(true);
             P2.SetActive(true);
         }
-        else if (GlobalValue_paoku.VideoAppear == (0))
+        else if (GlobalValue_paoku.VideoAppear == 0)
         {
             P1.SetActive(false);
             P2.SetActive(false);
@@ -181,7 +181,7 @@ public class itemAbsorb : MonoBehaviour
             // The texture goes on the shared material before the effect is spawned, so the new
             // effect shows this item's icon. Every other object using that material also changes.
             itemEffectMaterial.mainTexture = swordEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             // The effect is parented to the player so it follows the runner instead of staying
             // behind in the world.
             itemEffect.transform.SetParent(transform);
@@ -211,7 +211,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Potato")
         {
             itemEffectMaterial.mainTexture = lifeEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             if (ProtectedPrefs.HasKey("Potatos"))
             {
@@ -230,7 +230,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Pig")
         {
             itemEffectMaterial.mainTexture = pigEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             if (ProtectedPrefs.HasKey("Pigs"))
             {
@@ -251,7 +251,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Korz")
         {
             itemEffectMaterial.mainTexture = korzEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             if (ProtectedPrefs.HasKey("Korzs"))
             {
@@ -272,7 +272,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Emerald")
         {
             itemEffectMaterial.mainTexture = emeraldEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             if (ProtectedPrefs.HasKey("Emeralds"))
             {
@@ -293,7 +293,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Book")
         {
             itemEffectMaterial.mainTexture = bookEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             if (ProtectedPrefs.HasKey("Books"))
             {
@@ -314,7 +314,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Bomb")
         {
             itemEffectMaterial.mainTexture = bombEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Bombs", ProtectedPrefs.GetInt("Bombs") + 1);
@@ -327,7 +327,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Bow")
         {
             itemEffectMaterial.mainTexture = bowEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Bows", ProtectedPrefs.GetInt("Bows") + 1);
@@ -340,7 +340,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Butl")
         {
             itemEffectMaterial.mainTexture = bultEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Butls", ProtectedPrefs.GetInt("Butls") + 1);
@@ -353,7 +353,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Cake")
         {
             itemEffectMaterial.mainTexture = cakeEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Cakes", ProtectedPrefs.GetInt("Cakes") + 1);
@@ -366,7 +366,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Cleaver")
         {
             itemEffectMaterial.mainTexture = cleaverEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Cleavers", ProtectedPrefs.GetInt("Cleavers") + 1);
@@ -379,7 +379,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Duck")
         {
             itemEffectMaterial.mainTexture = duckEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Ducks", ProtectedPrefs.GetInt("Ducks") + 1);
@@ -392,7 +392,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Egg")
         {
             itemEffectMaterial.mainTexture = eggEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Eggs", ProtectedPrefs.GetInt("Eggs") + 1);
@@ -407,7 +407,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Firewood")
         {
             itemEffectMaterial.mainTexture = firewoodEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Firewoods", ProtectedPrefs.GetInt("Firewoods") + 1);
@@ -420,7 +420,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Key")
         {
             itemEffectMaterial.mainTexture = keyEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Keys", ProtectedPrefs.GetInt("Keys") + 1);
@@ -433,7 +433,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Kirpa")
         {
             itemEffectMaterial.mainTexture = kirkaEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Kirpas", ProtectedPrefs.GetInt("Kirpas") + 1);
@@ -446,7 +446,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Mallet")
         {
             itemEffectMaterial.mainTexture = malletEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Mallets", ProtectedPrefs.GetInt("Mallets") + 1);
@@ -459,7 +459,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Meat")
         {
             itemEffectMaterial.mainTexture = meatEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Meats", ProtectedPrefs.GetInt("Meats") + 1);
@@ -472,7 +472,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Motyka")
         {
             itemEffectMaterial.mainTexture = motykaEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Motykas", ProtectedPrefs.GetInt("Motykas") + 1);
@@ -485,7 +485,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Rub1")
         {
             itemEffectMaterial.mainTexture = rub1EffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Rub1s", ProtectedPrefs.GetInt("Rub1s") + 1);
@@ -498,7 +498,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Rub2")
         {
             itemEffectMaterial.mainTexture = rub2EffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Rub2s", ProtectedPrefs.GetInt("Rub2s") + 1);
@@ -511,7 +511,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Rub3")
         {
             itemEffectMaterial.mainTexture = rub3EffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Rub3s", ProtectedPrefs.GetInt("Rub3s") + 1);
@@ -524,7 +524,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Shovel")
         {
             itemEffectMaterial.mainTexture = shovelEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Shovels", ProtectedPrefs.GetInt("Shovels") + 1);
@@ -537,7 +537,7 @@ public class itemAbsorb : MonoBehaviour
         else if (items.gameObject.tag == "Arbuz")
         {
             itemEffectMaterial.mainTexture = arbuzEffectIco;
-            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation) as GameObject;
+            GameObject itemEffect = Instantiate(itemEffectObject, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z + 2), transform.rotation);
             itemEffect.transform.SetParent(transform);
             AudiosManager.instance.PlayingSound("Item");
             ProtectedPrefs.SetInt("Arbuzs", ProtectedPrefs.GetInt("Arbuzs") + 1);
@@ -631,13 +631,11 @@ public class itemAbsorb : MonoBehaviour
     {
         mPanel = Instantiate(pwEntry);
         mPanel.transform.SetParent(pwList.transform);
-        Transform t2 = mPanel.transform.Find("Icon2");
-        mIco2 = t2.GetComponent<Image>();
         // The prefab must contain children named "Icon2" and "Icon" with Image components, or Find
-        // and GetComponent return null and this line throws.
+        // or GetComponent returns null and the lines below throw.
+        mIco2 = mPanel.transform.Find("Icon2").GetComponent<Image>();
         mIco2.sprite = Sprite.Create(magnetIco, new Rect(0f, 0f, magnetIco.width, magnetIco.height), new Vector2(0f, 0f), 128f);
-        Transform t = mPanel.transform.Find("Icon");
-        mIco = t.GetComponent<Image>();
+        mIco = mPanel.transform.Find("Icon").GetComponent<Image>();
         mIco.sprite = Sprite.Create(mLoad, new Rect(0f, 0f, mLoad.width, mLoad.height), new Vector2(0f, 0f), 128f);
 
     }
@@ -649,11 +647,9 @@ public class itemAbsorb : MonoBehaviour
     {
         bPanel = Instantiate(pwEntry);
         bPanel.transform.SetParent(pwList.transform);
-        Transform t2 = bPanel.transform.Find("Icon2");
-        bIco2 = t2.GetComponent<Image>();
+        bIco2 = bPanel.transform.Find("Icon2").GetComponent<Image>();
         bIco2.sprite = Sprite.Create(botIco, new Rect(0, 0, botIco.width, botIco.height), new Vector2(0, 0));
-        Transform t = bPanel.transform.Find("Icon");
-        bIco = t.GetComponent<Image>();
+        bIco = bPanel.transform.Find("Icon").GetComponent<Image>();
         bIco.sprite = Sprite.Create(bLoad, new Rect(0, 0, bLoad.width, bLoad.height), new Vector2(0, 0));
     }
 
@@ -664,11 +660,9 @@ public class itemAbsorb : MonoBehaviour
     {
         kPanel = Instantiate(pwEntry);
         kPanel.transform.SetParent(pwList.transform);
-        Transform t2 = kPanel.transform.Find("Icon2");
-        kIco2 = t2.GetComponent<Image>();
+        kIco2 = kPanel.transform.Find("Icon2").GetComponent<Image>();
         kIco2.sprite = Sprite.Create(koverIco, new Rect(0f, 0f, koverIco.width, koverIco.height), new Vector2(0f, 0f));
-        Transform t = kPanel.transform.Find("Icon");
-        kIco = t.GetComponent<Image>();
+        kIco = kPanel.transform.Find("Icon").GetComponent<Image>();
         kIco.sprite = Sprite.Create(kvLoad, new Rect(0, 0, kvLoad.width, kvLoad.height), new Vector2(0, 0));
     }
 
@@ -679,11 +673,9 @@ public class itemAbsorb : MonoBehaviour
     {
         sPanel = Instantiate(pwEntry);
         sPanel.transform.SetParent(pwList.transform);
-        Transform t2 = sPanel.transform.Find("Icon2");
-        sIco2 = t2.GetComponent<Image>();
+        sIco2 = sPanel.transform.Find("Icon2").GetComponent<Image>();
         sIco2.sprite = Sprite.Create(starIco, new Rect(0f, 0f, starIco.width, starIco.height), new Vector2(0f, 0f));
-        Transform t = sPanel.transform.Find("Icon");
-        sIco = t.GetComponent<Image>();
+        sIco = sPanel.transform.Find("Icon").GetComponent<Image>();
         sIco.sprite = Sprite.Create(sLoad, new Rect(0, 0, sLoad.width, sLoad.height), new Vector2(0, 0));
     }
 
