@@ -43,7 +43,7 @@ public class ShopMenu : MonoBehaviour
 	/// numb, ownership or selection sets it back to false so the next Update redraws the labels and
 	/// buttons exactly once.
 	/// </summary>
-	private bool			doit = false;
+	private bool			drawn = false;
 	public GameObject 		sword;
 	/// <summary>
 	/// When true, this instance only dresses the in-game model and never touches the menu model or
@@ -58,7 +58,7 @@ public class ShopMenu : MonoBehaviour
 	{
 		isMenu = false;
 		numb = 0;
-		doit = false;
+		drawn = false;
 		// Seeding runs only while "Player" is missing, which means on first launch. After that the
 		// stored ownership flags are left alone.
 		if (!ProtectedPrefs.HasKey ("Player"))
@@ -500,7 +500,7 @@ public class ShopMenu : MonoBehaviour
 
 	/// <summary>
 	/// Runs every frame. The reward buttons follow the shared VideoAppear flag, and the shop
-	/// preview redraws only when doit is false.
+	/// preview redraws only when drawn is false.
 	/// </summary>
 	void Update()
 	{
@@ -518,18 +518,18 @@ public class ShopMenu : MonoBehaviour
 		}
 
 		// Back or Escape restores the stored skin on the models, so a browsed but unselected
-		// preview is discarded. The open shop goes back to the stored slot, and clearing doit
+		// preview is discarded. The open shop goes back to the stored slot, and clearing drawn
 		// makes it redraw that slot and its labels too.
 		if (Input.GetKey (KeyCode.Escape))
 		{
 			Check();
 			numb = ProtectedPrefs.GetInt ("Player") - 1;
-			doit = false;
+			drawn = false;
 		}
 
 		if (isMenu)
 		{
-			if (doit == false)
+			if (drawn == false)
 			{
 				// Clamping here, not in lRow and rRow, keeps numb inside the skins array. For
 				// example, pressing left at slot 0 gives -1, which becomes 0. With 15 skins,
@@ -943,9 +943,9 @@ public class ShopMenu : MonoBehaviour
 					}
 					break;
 				}
-				// Marks this slot as drawn, so the per-frame work stops until something clears
-				// doit again.
-				doit = true;
+				// Marks this slot as drawn, so the per-frame work stops until something clears the
+				// flag again.
+				drawn = true;
 			}
 		}
 
@@ -954,12 +954,12 @@ public class ShopMenu : MonoBehaviour
 
 	/// <summary>
 	/// Moves the preview one slot left. The bound is enforced by the clamp in Update, and clearing
-	/// doit triggers the redraw.
+	/// drawn triggers the redraw.
 	/// </summary>
 	public void lRow()
 	{
 		numb=numb-1;
-		doit = false;
+		drawn = false;
 	}
 
 	/// <summary>
@@ -968,7 +968,7 @@ public class ShopMenu : MonoBehaviour
 	public void rRow()
 	{
 		numb=numb+1;
-		doit = false;
+		drawn = false;
 	}
 
 	/// <summary>
@@ -978,7 +978,7 @@ public class ShopMenu : MonoBehaviour
 	/// </summary>
 	public void BuyButton()
 	{
-		doit = false;
+		drawn = false;
 		// Slot 0 costs nothing: its threshold is 0 and the balance is written back unchanged.
 		if (numb==0 && ProtectedPrefs.GetInt("Coins_paoku")>=0)		
 		{
@@ -1064,7 +1064,7 @@ public class ShopMenu : MonoBehaviour
 	/// </summary>
 	public void SelectButton()
 	{
-		doit = false;
+		drawn = false;
 		if (numb==1 )		
 		{
 			ProtectedPrefs.SetInt("Player", 2);
@@ -1143,13 +1143,13 @@ public class ShopMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opening the shop starts drawing the preview. Clearing doit makes the first frame draw the
+	/// Opening the shop starts drawing the preview. Clearing drawn makes the first frame draw the
 	/// current slot, even if it was drawn before the shop was last closed.
 	/// </summary>
 	public void isMenuOn()
 	{
 		isMenu = true;
-		doit = false;
+		drawn = false;
 	}
 
 	/// <summary>
