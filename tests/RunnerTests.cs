@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9-17: the runner game's shop, pickups, power-ups and achievements.</summary>
+/// <summary>The runner game's shop, pickups, power-ups and achievements.</summary>
 public class RunnerTests
 {
     static ShopMenu Shop() => Game.Find<ShopMenu>();

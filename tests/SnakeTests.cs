@@ -3,7 +3,7 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1-8: the snake game's menu and rounds.</summary>
+/// <summary>The snake game's menu and rounds.</summary>
 public class SnakeTests
 {
     static GWBGlobal Menu(int coins, int character)
