@@ -468,7 +468,7 @@ public class GWBGlobal : MonoBehaviour
 
         {
 
-            GameObject.Find("Canvas").gameObject.GetComponent<Animation>().Play();
+            GameObject.Find("Canvas").GetComponent<Animation>().Play();
 
         }
 
@@ -1253,7 +1253,7 @@ public class GWBGlobal : MonoBehaviour
 
             // The exponential-style ease, with factor 3·deltaTime per frame, approaches 72 without
             // ever landing exactly on it.
-            Camera.main.GetComponent<Camera>().orthographicSize = Mathf.Lerp(Camera.main.GetComponent<Camera>().orthographicSize, 72, 3f * Time.deltaTime);
+            Camera.main.orthographicSize = Mathf.Lerp(Camera.main.orthographicSize, 72, 3f * Time.deltaTime);
 
 
 
